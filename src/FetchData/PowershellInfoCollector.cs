@@ -1,0 +1,28 @@
+using System.Management.Automation;
+
+namespace TORBEDOR.Information.Collector.FetchData
+{
+    public class PowershellInfoCollector 
+    {
+        /// <summary>
+        /// Remoting counts as enabled when the configured script runs without throwing; output is
+        /// ignored and any exception means disabled.
+        /// </summary>
+        public bool IsPowershellRemotingEnabled()
+        {
+            var retVal = true;
+            try
+            {
+                var ps = PowerShell.Create();
+                ps.AddScript(Resources.Resources.PowershellRemotingCommand);
+                ps.Invoke();
+            }
+            catch
+            {
+                retVal = false;
+            }
+
+            return retVal;
+        }
+    }
+}
