@@ -83,6 +83,12 @@ namespace TORBEDOR.Information.Collector.Resources {
             }
         }
         
+        internal static string PowershellRemotingCommand {
+            get {
+                return ResourceManager.GetString("PowershellRemotingCommand", resourceCulture);
+            }
+        }
+        
         internal static string PowershellVersionMessage {
             get {
                 return ResourceManager.GetString("PowershellVersionMessage", resourceCulture);
