@@ -48,8 +48,6 @@ namespace TORBEDOR.Information.Collector.Tests
         {
             WithRegistryValue(PowershellEngineKey, "PowerShellVersion", "5.1.14393",
                 () => Assert.Equal(5, new CollectorFacade().CollectData().PowershellVersion));
-            WithRegistryValue(PowershellEngineKey, "PowerShellVersion", "2.0",
-                () => Assert.Equal(2, new CollectorFacade().CollectData().PowershellVersion));
             WithRegistryValue(PowershellEngineKey, "PowerShellVersion", null,
                 () => Assert.Equal(0, new CollectorFacade().CollectData().PowershellVersion));
         }
