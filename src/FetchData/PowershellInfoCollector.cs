@@ -13,9 +13,11 @@ namespace TORBEDOR.Information.Collector.FetchData
             var retVal = true;
             try
             {
-                var ps = PowerShell.Create();
-                ps.AddScript(Resources.Resources.PowershellRemotingCommand);
-                ps.Invoke();
+                using (var ps = PowerShell.Create())
+                {
+                    ps.AddScript(Resources.Resources.PowershellRemotingCommand);
+                    ps.Invoke();
+                }
             }
             catch
             {

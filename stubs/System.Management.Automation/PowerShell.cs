@@ -6,7 +6,7 @@ using System.Text;
 
 namespace System.Management.Automation
 {
-    public sealed class PowerShell
+    public sealed class PowerShell : IDisposable
     {
         private readonly StringBuilder script = new StringBuilder();
 
@@ -48,6 +48,11 @@ namespace System.Management.Automation
                     throw new InvalidOperationException(error.Result);
                 }
             }
+        }
+
+        // Each Invoke's process is already disposed; there is no runspace to release.
+        public void Dispose()
+        {
         }
     }
 }
