@@ -38,11 +38,10 @@ namespace TORBEDOR.Information.Collector.Facade
             int version;
             try
             {
-                var ps = Resources.Resources.PowershellVersionRegistryKey;
-                var subValue = Resources.Resources.PowershellVersionRegistryVersionValue;
-                var ver = GetRegistryValue(ps, subValue);
+                var ver = GetRegistryValue(Resources.Resources.PowershellVersionRegistryKey,
+                    Resources.Resources.PowershellVersionRegistryVersionValue);
                 // TryParse leaves version at 0 when the text is empty or not a number.
-                int.TryParse(ver.Split(new[] { '.' }).FirstOrDefault(), out version);
+                int.TryParse(ver.Split('.').FirstOrDefault(), out version);
             }
             catch
             {
@@ -60,9 +59,8 @@ namespace TORBEDOR.Information.Collector.Facade
         {
             try
             {
-                var net = Resources.Resources.NetFrameworkRegistryKey;
-                var subString = Resources.Resources.NetFrameworkRegistryReleaseValueName;
-                var releaseKeyValue = GetRegistryValue(net, subString);
+                var releaseKeyValue = GetRegistryValue(Resources.Resources.NetFrameworkRegistryKey,
+                    Resources.Resources.NetFrameworkRegistryReleaseValueName);
 
                 int ver;
                 int.TryParse(releaseKeyValue, out ver);
