@@ -10,7 +10,6 @@ namespace TORBEDOR.Information.Collector.FetchData
         /// </summary>
         public bool IsPowershellRemotingEnabled()
         {
-            var retVal = true;
             try
             {
                 using (var ps = PowerShell.Create())
@@ -18,13 +17,12 @@ namespace TORBEDOR.Information.Collector.FetchData
                     ps.AddScript(Resources.Resources.PowershellRemotingCommand);
                     ps.Invoke();
                 }
+                return true;
             }
             catch
             {
-                retVal = false;
+                return false;
             }
-
-            return retVal;
         }
     }
 }
